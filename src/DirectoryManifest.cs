@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Security.Cryptography;
+
+public sealed class DirectoryManifest
+{
+	List<FileEntry> _fileSystems;
+	
+	public DirectoryManifest( string path="")
+	{
+		Files=new List<FileEntry>();
+		if (Directory.Exists( path))
+			LoadFiles(path);
+	}
+	
+	static string FileEnd(string fileName)
+	{
+		using( var stream = File.OpenRead(fileName))
+		{
+			var array = new byte[120];
+			stream.Position= Math.Max( 0, stream.Length - array.Length);
+			stream.Read( array, 0, array.Length);
+			
+			return BitConverter.ToString( array);
+		}
+	}
+
+	public List<FileEntry> Files
+	{
+		get { return _fileSystems; }
+		set { _fileSystems = value; }
+	}
+	
+	public void LoadFiles(string folder)
+	{
+		Files.Clear();
+		
+		foreach( var file in new DirectoryInfo( folder).GetFiles())
+			Files.Add( new FileEntry{ Name=file.Name, FullName= file.FullName, Size= file.Length});
+	}
+	
+	public byte[] ComputeManifestHash()
+	{
+		
+		string json=string.Empty;
+		
+		foreach( var element in Files)
+			json+=element.Name + element.Size + FileEnd(element.FullName);
+		return SHA256.Create().ComputeHash( Encoding.UTF8.GetBytes(json));
+	}
+	
+	public string ComputeManifestHashString()
+	{
+		return ComputeManifestHash().ToHexString();
+	}
+}
