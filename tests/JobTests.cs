@@ -45,10 +45,12 @@ public sealed class JobTests : IDisposable
 		using( var shipped = new RSACryptoServiceProvider())
 		using( var key = new RSACryptoServiceProvider( 2048))
 		{
-			shipped.FromXmlString( StringResources.GetLocalizedString());
+			var shippedKey = StringResources.GetLocalizedString();
+			shipped.FromXmlString( shippedKey);
 			Assert.True( shipped.PublicOnly);
-			Write( "signature.sign", signer.SignFingerprint( key.ToXmlString( true)));
-			Assert.False( signer.VerifySignature( File.ReadAllText( Path.Combine( _folder, "signature.sign")), StringResources.GetLocalizedString()));
+			var sign = signer.SignFingerprint( key.ToXmlString( true));
+			Write( "signature.sign", sign);
+			Assert.False( signer.VerifySignature( sign, shippedKey));
 		}
 		Write( "AvAPlayer.exe", "#!/bin/sh\ntouch marker\n");
 		Assert.Equal( 0, Run( "chmod", "+x AvAPlayer.exe"));
