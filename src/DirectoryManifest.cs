@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 
 public sealed class DirectoryManifest
 {
-	List<FileEntry> _fileSystems;
+	List<FileEntry> _files;
 	
 	public DirectoryManifest( string path="")
 	{
@@ -29,8 +29,8 @@ public sealed class DirectoryManifest
 
 	public List<FileEntry> Files
 	{
-		get { return _fileSystems; }
-		set { _fileSystems = value; }
+		get { return _files; }
+		set { _files = value; }
 	}
 	
 	public void LoadFiles(string folder)
