@@ -44,11 +44,11 @@ public sealed class DirectoryManifest
 	public byte[] ComputeManifestHash()
 	{
 		
-		string json=string.Empty;
+		string manifest=string.Empty;
 		
 		foreach( var element in Files)
-			json+=element.Name + element.Size + FileEnd(element.FullName);
-		return SHA256.Create().ComputeHash( Encoding.UTF8.GetBytes(json));
+			manifest+=element.Name + element.Size + FileEnd(element.FullName);
+		return SHA256.Create().ComputeHash( Encoding.UTF8.GetBytes(manifest));
 	}
 	
 	public string ComputeManifestHashString()
