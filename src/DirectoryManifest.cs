@@ -19,11 +19,11 @@ public sealed class DirectoryManifest
 	{
 		using( var stream = File.OpenRead(fileName))
 		{
-			var array = new byte[120];
-			stream.Position= Math.Max( 0, stream.Length - array.Length);
-			stream.Read( array, 0, array.Length);
+			var tail = new byte[120];
+			stream.Position= Math.Max( 0, stream.Length - tail.Length);
+			stream.Read( tail, 0, tail.Length);
 			
-			return BitConverter.ToString( array);
+			return BitConverter.ToString( tail);
 		}
 	}
 
